@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdsOnce : MonoBehaviour
+{
+
+	void OnEnable()
+    {
+        Camera.main.GetComponent<Service>().CallShowAds();
+    }
+
+}
