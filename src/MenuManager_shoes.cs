@@ -530,7 +530,7 @@ public class MenuManager_shoes : MonoBehaviour
 
     public void ShowPopUpDialogCustomMessageText(string dialogMessageText)
     {
-        transform.Find("PopUps/PopUpDialog/AnimationHolder/Body/ContentHolder/TextBG/TextMessage").GetComponent<Text>().text = dialogMessageText;
+        transform.Find("PopUps/PopUpDialog/AnimationHolder/Body/ContentHolder/TextBG/TextDialog").GetComponent<Text>().text = dialogMessageText;
         ShowPopUpMenu(transform.Find("PopUps/PopUpDialog").gameObject);
     }
 

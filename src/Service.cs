@@ -73,31 +73,31 @@ public class Service : MonoBehaviour
         {
             if (order_num == 1)
             {               
-                _Coin = PlayerPrefs.GetInt("Coin") + 500;
-                PlayerPrefs.SetInt("Coin",_Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 500;
+                PlayerPrefs.SetInt("PlayerCoins",_Coin);
                 GlobalValue.TheRecordNumber[0] = 1;
                 PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
                 GameObject.Find("Canvas").transform.Find("MainMenuBackground/Shop/MainMenuShop(Clone)/Commodity1/Buy1").gameObject.SetActive(false);
             }
             else if (order_num == 2)
             {
-                _Coin = PlayerPrefs.GetInt("Coin") + 1000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 1000;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             else if (order_num == 3)
             {
-                _Coin = PlayerPrefs.GetInt("Coin") + 5000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 5000;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             else if (order_num == 4)
             {
-                _Coin = PlayerPrefs.GetInt("Coin") + 10000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 10000;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             else if (order_num == 5)
             {
-                _Coin = PlayerPrefs.GetInt("Coin") + 20000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 20000;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             order_num = 99;
             
@@ -135,8 +135,8 @@ public class Service : MonoBehaviour
             if (order_num1 == 1)
             {
                 //以下是奖励给玩家的步骤，如果是金币什么的，就要算在玩家的账户里。+ = 螺母获得的数值
-                _Coin = PlayerPrefs.GetInt("Coin") + 500;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 500;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             else if (order_num1 == 2)
             {
@@ -196,8 +196,8 @@ public class Service : MonoBehaviour
             if (order_num2 == 1)
             {
                 //以下是奖励给玩家的步骤，如果是金币什么的，就要算在玩家的账户里。+ = 螺母获得的数值
-                _Coin = PlayerPrefs.GetInt("Coin") + 5000;
-                PlayerPrefs.SetInt("Coin", _Coin);
+                _Coin = PlayerPrefs.GetInt("PlayerCoins") + 5000;
+                PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
             else if (order_num2 == 2)
             {
@@ -246,45 +246,45 @@ public class Service : MonoBehaviour
     {
         if (int.Parse(str) == 1)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 500;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 500;
         }
         else if (int.Parse(str) == 2)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 1000;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 1000;
         }
         else if (int.Parse(str) == 3)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 1500;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 1500;
         }
         else if (int.Parse(str) == 4)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 2000;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 2000;
         }
         else if (int.Parse(str) == 5)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 2500;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 2500;
         }
         else if (int.Parse(str) == 6)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 3000;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 3000;
         }
         else if (int.Parse(str) == 7)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 3500;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 3500;
         }
         else if (int.Parse(str) == 8)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 4000;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 4000;
         }
         else if (int.Parse(str) == 9)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 4500;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 4500;
         }
         else if (int.Parse(str) == 10)
         {
-            _Coin = PlayerPrefs.GetInt("Coin") + 5000;
+            _Coin = PlayerPrefs.GetInt("PlayerCoins") + 5000;
         }
-        PlayerPrefs.SetInt("Coin", _Coin);
+        PlayerPrefs.SetInt("PlayerCoins", _Coin);
     }
     public void CallGetNoTest_BL()
     {
