@@ -157,6 +157,8 @@ public class JobTests
         Manager.DisableObject(At("Menus/MenuDream_2"));
         Back();
         Assert.Equal("MainScene", Application.loadedLevelName);
+        Assert.True(Sound.menuMusic.isPlaying);
+        Assert.False(Sound.gameplayMusic.isPlaying);
     }
 
     [Fact]
