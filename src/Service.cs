@@ -153,11 +153,11 @@ public class Service : MonoBehaviour
                 RoomScene.instance.videoBonusHints++;
                   RoomScene.instance.StartCoroutine(RoomScene.instance.DelayPause());
                 Debug.Log("提示");
-                RoomScene.instance.StopCoroutine(RoomScene.instance.FadeInHint());
-                RoomScene.instance.StopCoroutine(RoomScene.instance.FadeOutHint());
+                RoomScene.instance.StopCoroutine("FadeInHint");
+                RoomScene.instance.StopCoroutine("FadeOutHint");
                 RoomScene.instance.bHintActivated = true;
                 RoomScene.instance.bVideoBonusHintActivated = true;                                                                                                                   
-                RoomScene.instance.StartCoroutine(RoomScene.instance.FadeInHint());
+                RoomScene.instance.StartCoroutine("FadeInHint");
             }
             else if (order_num1 == 4)
             {
@@ -244,6 +244,7 @@ public class Service : MonoBehaviour
     }
     public void GetEx_ID(string str)
     {
+        _Coin = PlayerPrefs.GetInt("PlayerCoins");
         if (int.Parse(str) == 1)
         {
             _Coin = PlayerPrefs.GetInt("PlayerCoins") + 500;

@@ -467,6 +467,9 @@ public class JobTests
         Assert.Equal(500, Coins);
         Service.GetEx_ID("10");
         Assert.Equal(5500, Coins);
+        PlayerPrefs.SetInt("PlayerCoins", 9000);
+        Service.GetEx_ID("11");
+        Assert.Equal(9000, Coins);
     }
 
     [Fact]

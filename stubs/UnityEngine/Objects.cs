@@ -176,14 +176,18 @@ namespace UnityEngine
             return PlayerLoop.StartCoroutine(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            return StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Methods).Invoke(this, new[] { value }));
+            MethodInfo method = GetType().GetMethod(methodName, Methods);
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value }));
+            coroutine.methodName = methodName;
+            return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
+        // Stops what StartCoroutine started under this method name.
+        public void StopCoroutine(string methodName)
         {
-            PlayerLoop.coroutines.RemoveAll(coroutine => coroutine.routine == routine);
+            PlayerLoop.coroutines.RemoveAll(coroutine => coroutine.owner == this && coroutine.methodName == methodName);
         }
 
         public void Invoke(string methodName, float time)
