@@ -119,26 +119,26 @@ public class Service : MonoBehaviour
     }
     //插屏 End
     //视频和对应的方法
-    public static int order_num1 = 99;
+    public static int video_order_num = 99;
     public void CallVideo(int num)
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        order_num1 = num;
-        jo.Call("show_Inter_Video_Ad",order_num1);
+        video_order_num = num;
+        jo.Call("show_Inter_Video_Ad",video_order_num);
     }
     public void GetVideoCallback(string str)
     {
         bool videoFlag = bool.Parse(str);
         if (videoFlag)
         {
-            if (order_num1 == 1)
+            if (video_order_num == 1)
             {
                 //以下是奖励给玩家的步骤，如果是金币什么的，就要算在玩家的账户里。+ = 螺母获得的数值
                 _Coin = PlayerPrefs.GetInt("PlayerCoins") + 500;
                 PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
-            else if (order_num1 == 2)
+            else if (video_order_num == 2)
             {
                 //视频弹出的提示框选择“好的”，这里反馈给玩家奖励     
                 print("时间");
@@ -147,7 +147,7 @@ public class Service : MonoBehaviour
                 GameData.bOutOfTime = false;
                 RoomScene.instance.menuManager.ClosePopUpMenu(RoomScene.instance.PopUpWatchVideoForTime);
             }
-            else if (order_num1 == 3)
+            else if (video_order_num == 3)
             {
                 //以下就是有提示奖励的时候才能添加的东西，包括视频播出后，弹出确认框，点击确认框的奖励。将弹出暂停时间，改变游戏状态，延时启动协程，直接弹出正确答案                             
                 RoomScene.instance.videoBonusHints++;
@@ -159,33 +159,33 @@ public class Service : MonoBehaviour
                 RoomScene.instance.bVideoBonusHintActivated = true;                                                                                                                   
                 RoomScene.instance.StartCoroutine("FadeInHint");
             }
-            else if (order_num1 == 4)
+            else if (video_order_num == 4)
             {
                 //看视频的解锁代码
                 GameObject.Find(GlobalVariables_shoes.unlockPath).GetComponent<LockButton>().unlockThisItem();
                 SoundManager_shoes.Instance.Play_ItemUnlocked();             
             }
-            else if (order_num1 == 5)
+            else if (video_order_num == 5)
             {
                 print("100");
                 PlayerPrefs.SetInt("PlayerCoins", PlayerPrefs.GetInt("PlayerCoins") + 100);             
             }
-            else if (order_num1 == 6)
+            else if (video_order_num == 6)
             {
                 print("666");
             }
-            order_num1 = 99;
+            video_order_num = 99;
         }
     }
     //视频和对应回调方法 End
     //评论
-    public static int order_num2 = 99;
+    public static int comment_order_num = 99;
     public void CallComment(int num)
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        order_num2 = num;
-        jo.Call("show_Cm_Dialog", order_num2);
+        comment_order_num = num;
+        jo.Call("show_Cm_Dialog", comment_order_num);
     }
 
     public void GetCmCallback(string str)
@@ -193,19 +193,19 @@ public class Service : MonoBehaviour
         bool cmFlag = bool.Parse(str);
         if (cmFlag)
         {
-            if (order_num2 == 1)
+            if (comment_order_num == 1)
             {
                 //以下是奖励给玩家的步骤，如果是金币什么的，就要算在玩家的账户里。+ = 螺母获得的数值
                 _Coin = PlayerPrefs.GetInt("PlayerCoins") + 5000;
                 PlayerPrefs.SetInt("PlayerCoins", _Coin);
             }
-            else if (order_num2 == 2)
+            else if (comment_order_num == 2)
             {
                 //以下是奖励给玩家的步骤，如果是解锁什么的，用TheRecordNumber关联到物品里。
                 GlobalValue.TheRecordNumber[6] = 1;
                 PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobalValue.TheRecordNumber);
             }
-            order_num2 = 99;
+            comment_order_num = 99;
             CallCommentAppeared();
         }
     }
