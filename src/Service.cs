@@ -384,7 +384,7 @@ public class Service : MonoBehaviour
     public void GetUIType(string str)
     {
         int get_uiType = int.Parse(str);
-        GlobalValue.UITpyeAppear = get_uiType;
+        GlobalValue.UITypeAppear = get_uiType;
     }
 
     public void OpenInfo()

@@ -455,7 +455,7 @@ public class JobTests
         Service.CallGetNoTest_BL();
         Assert.Equal("get_NoTest_BL()", LastCall);
         Service.GetPercentCallback("40");
-        Assert.Equal(new[] { 1, 2, 3, 40 }, new[] { GlobalValue.CommentAppear, GlobalValue.UITpyeAppear, GlobalValue.GetShowAdsLevel, GlobalValue.GetNoTest_BL });
+        Assert.Equal(new[] { 1, 2, 3, 40 }, new[] { GlobalValue.CommentAppear, GlobalValue.UITypeAppear, GlobalValue.GetShowAdsLevel, GlobalValue.GetNoTest_BL });
     }
 
     [Fact]
