@@ -219,8 +219,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfVideoCallback(string str)
     {
-        int appears = int.Parse(str);
-        GlobalValue.VideoAppear = appears;      
+        GlobalValue.VideoAppear = int.Parse(str);
     }
     public void CallCommentAppeared()
     {
@@ -230,8 +229,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfCommentCallback(string str)
     {
-        int appears = int.Parse(str);
-        GlobalValue.CommentAppear = appears;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
     //检查视频和评论 End
     //礼包码、开放全局函数等
@@ -295,8 +293,7 @@ public class Service : MonoBehaviour
     }
     public void GetPercentCallback(string str)
     {
-        int getPercent = int.Parse(str);
-        GlobalValue.GetNoTest_BL = getPercent;
+        GlobalValue.GetNoTest_BL = int.Parse(str);
     }
     public void CallBudan()
     {
@@ -321,8 +318,7 @@ public class Service : MonoBehaviour
     }
     public void GetShowAdsLevel(string str)
     {
-        int get_ShowAdsLevel = int.Parse(str);
-        GlobalValue.GetShowAdsLevel = get_ShowAdsLevel;
+        GlobalValue.GetShowAdsLevel = int.Parse(str);
     }
     public void CallShowAds()
     {    
@@ -369,11 +365,9 @@ public class Service : MonoBehaviour
     }
     public void OpenMoreGame()
     {
-        {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            jo.Call("JD_MoreGame");
-        }
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jo.Call("JD_MoreGame");
     }
     public void CallUIType()
     {
@@ -383,16 +377,12 @@ public class Service : MonoBehaviour
     }
     public void GetUIType(string str)
     {
-        int get_uiType = int.Parse(str);
-        GlobalValue.UITypeAppear = get_uiType;
+        GlobalValue.UITypeAppear = int.Parse(str);
     }
 
     public void OpenInfo()
     {
-        GameObject newInfo;
-        GameObject canvas;
-        canvas = GameObject.Find("Canvas");
-        newInfo = canvas.transform.Find("Information").gameObject;
+        GameObject newInfo = GameObject.Find("Canvas").transform.Find("Information").gameObject;
         if (newInfo != null)
         {
             newInfo.SetActive(true);
