@@ -593,8 +593,8 @@ public class MenuManager_shoes : MonoBehaviour
     //Comparing shoes
     public void CompareShoes()
     {
-        GameObject starsWinScreen = GameObject.Find("Canvas/Menus").transform.Find("WinHolder/AnimationHolder/Stand/WinHeaderHolder/Star2Holder").gameObject;
-        GameObject starsWinScreen2 = GameObject.Find("Canvas/Menus").transform.Find("WinHolder/AnimationHolder/Stand/WinHeaderHolder/Star3Holder").gameObject;
+        GameObject star2Holder = GameObject.Find("Canvas/Menus").transform.Find("WinHolder/AnimationHolder/Stand/WinHeaderHolder/Star2Holder").gameObject;
+        GameObject star3Holder = GameObject.Find("Canvas/Menus").transform.Find("WinHolder/AnimationHolder/Stand/WinHeaderHolder/Star3Holder").gameObject;
         GameObject coinsGainWinScreen = GameObject.Find("Canvas/Menus").transform.Find("WinHolder/AnimationHolder/Stand/InfoBG/YourScore/ScorelText").gameObject;
         GameObject coinsGainLoseScreen = GameObject.Find("Canvas/Menus").transform.Find("LoseHolder/AnimationHolder/Stand/InfoBG/YourScore/ScorelText").gameObject;
 
@@ -602,17 +602,16 @@ public class MenuManager_shoes : MonoBehaviour
         // targetObjects[i]. If the lengths differ, nothing is scored and no screen is shown.
         if (selectedObjects.Length == targetObjects.Length)
         {
-            int number = 0;
-            int TheKey = 0;
+            int matchCount = 0;
             for (int i = 0; i < selectedObjects.Length; i++)
             {
-                Sprite tempSprite = selectedObjects[i].GetComponent<Image>().sprite;
-                Sprite temp2Sprite = targetObjects[i].GetComponent<Image>().sprite;
+                Sprite selectedSprite = selectedObjects[i].GetComponent<Image>().sprite;
+                Sprite targetSprite = targetObjects[i].GetComponent<Image>().sprite;
                 // Two sprites count as equal when they cut the same region from a texture with the
                 // same name. Different Sprite instances of the same art therefore match.
-                if (tempSprite.textureRect.center == temp2Sprite.textureRect.center && tempSprite.texture.name == temp2Sprite.texture.name)
+                if (selectedSprite.textureRect.center == targetSprite.textureRect.center && selectedSprite.texture.name == targetSprite.texture.name)
                 {
-                    number = number + 1;
+                    matchCount = matchCount + 1;
                 }
             }
             // Scoring and the win/lose screens happen only after the dream tutorial is completed.
@@ -622,9 +621,9 @@ public class MenuManager_shoes : MonoBehaviour
                 // Matches map to rewards: 1 gives 5 coins, 2 gives 10 coins and the Star2 images,
                 // 3 gives 15 coins and both star holders. Any other count, 0 included, takes the
                 // lose branch.
-                switch (number)
+                switch (matchCount)
                 {
-                    case ((1)):
+                    case 1:
                         Debug.Log("Win! You have won 5 coins");
                         CoinsScript.UpdateCoins(5);
                         coinsGainWinScreen.GetComponent<Text>().text = "5";
@@ -633,26 +632,26 @@ public class MenuManager_shoes : MonoBehaviour
                         // An ad call follows every result screen, win or lose.
                         Camera.main.GetComponent<Service>().CallShowAds();
                         break;
-                    case ((2)):
+                    case 2:
                         Debug.Log("Win! You have won 10 coins");
                         CoinsScript.UpdateCoins(10);
                         coinsGainWinScreen.GetComponent<Text>().text = "10";
                         // Only children 1 and 2 of each star holder are switched on. Child 0 is
                         // left as it is.
-                        starsWinScreen.transform.GetChild(1).GetComponent<Image>().enabled = true;
-                        starsWinScreen.transform.GetChild(2).GetComponent<Image>().enabled = true;
+                        star2Holder.transform.GetChild(1).GetComponent<Image>().enabled = true;
+                        star2Holder.transform.GetChild(2).GetComponent<Image>().enabled = true;
                         ShowMenu(winScreen);
                         SoundManager_shoes.Instance.Play_WinSound();
                         Camera.main.GetComponent<Service>().CallShowAds();
                         break;
-                    case ((3)):
+                    case 3:
                         Debug.Log("Win! You have won 15 coins");
                         CoinsScript.UpdateCoins(15);
                         coinsGainWinScreen.GetComponent<Text>().text = "15";
-                        starsWinScreen.transform.GetChild(1).GetComponent<Image>().enabled = true;
-                        starsWinScreen.transform.GetChild(2).GetComponent<Image>().enabled = true;
-                        starsWinScreen2.transform.GetChild(1).GetComponent<Image>().enabled = true;
-                        starsWinScreen2.transform.GetChild(2).GetComponent<Image>().enabled = true;
+                        star2Holder.transform.GetChild(1).GetComponent<Image>().enabled = true;
+                        star2Holder.transform.GetChild(2).GetComponent<Image>().enabled = true;
+                        star3Holder.transform.GetChild(1).GetComponent<Image>().enabled = true;
+                        star3Holder.transform.GetChild(2).GetComponent<Image>().enabled = true;
                         ShowMenu(winScreen);
                         SoundManager_shoes.Instance.Play_WinSound();
                         Camera.main.GetComponent<Service>().CallShowAds();
